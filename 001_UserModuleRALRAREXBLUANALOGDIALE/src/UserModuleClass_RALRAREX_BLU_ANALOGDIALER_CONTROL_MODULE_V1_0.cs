@@ -171,7 +171,7 @@ namespace UserModule_RALRAREX_BLU_ANALOGDIALER_CONTROL_MODULE_V1_0
                 // The component may report slots outside 1 to 16. Those are dropped here, because
                 // the output arrays have only positions 1 to 16 and a wider index would not map to
                 // any output.
-                if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( INDEX > 0 ) )  &&  ( Functions.BoolToInt ( INDEX <= 16 ) ))  ) 
+                if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue( Functions.BoolToInt(INDEX > 0)) && Functions.TestForTrue( Functions.BoolToInt(INDEX <= 16)) )))  ) 
                     { 
                     __context__.SourceCodeLine = 161;
                     // The number is published even when it is empty, so clearing a slot on the
@@ -703,7 +703,7 @@ namespace UserModule_RALRAREX_BLU_ANALOGDIALER_CONTROL_MODULE_V1_0
                 // pushed, so it is 1 to 16. The text that gets stored is whatever is held in the
                 // keypad on the component side. Nothing in this handler reads
                 // KEYPAD_TEXT__DOLLAR__.
-                COMPONENT . StoreSpeeddial ( (int) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ) ; 
+                COMPONENT . StoreSpeeddial ( (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ) ; 
                 
                 
             }
@@ -726,7 +726,7 @@ namespace UserModule_RALRAREX_BLU_ANALOGDIALER_CONTROL_MODULE_V1_0
                 
                 __context__.SourceCodeLine = 298;
                 // The 1-based index of the pushed input, from 1 to 16, picks the slot to recall.
-                COMPONENT . RecallSpeeddial ( (int) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ) ; 
+                COMPONENT . RecallSpeeddial ( (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ) ; 
                 
                 
             }

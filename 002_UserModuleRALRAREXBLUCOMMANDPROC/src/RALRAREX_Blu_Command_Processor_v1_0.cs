@@ -228,7 +228,7 @@ public override object FunctionMain (  object __obj__ )
         { 
         __context__.SourceCodeLine = 185;
         // IPPORT is a ushort widened to int here, so the port is always 0 to 65535.
-        MYCOMM . Connect ( (string)( IPADDRESS.ToString() ), (int)( IPPORT.Value) ) ; 
+        MYCOMM . Connect ( (string)( IPADDRESS.ToString() ), (ushort)( IPPORT.Value) ) ; 
         } 
     
     

@@ -1,16 +1,5 @@
 using System;
 using Crestron.SimplSharp;
-using Crestron.SimplSharp.Reflection;
-using Crestron.SimplSharpPro;
-using Crestron.SimplSharpPro.UI;
-using Crestron.SimplSharpPro.DeviceSupport;
-using Crestron.SimplSharpPro.Keypads;
-using Crestron.SimplSharpPro.GeneralIO;
-using Crestron.SimplSharpPro.Lighting;
-using Crestron.SimplSharpPro.EthernetCommunication;
-using Crestron.SimplSharpPro.DM;
-using Crestron.SimplSharpPro.DM.Cards;
-using Crestron.SimplSharpPro.DM.Endpoints;
 using Crestron.Logos.SplusObjects;
 
 namespace UserModule_RALRAREX_BLU_STATE_CONTROL_MODULE_V1_0

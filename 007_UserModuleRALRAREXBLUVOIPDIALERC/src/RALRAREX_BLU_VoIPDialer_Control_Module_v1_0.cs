@@ -291,7 +291,7 @@ object KEY_0_OnPush_0 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 202;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.KEY_0 ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_0 ) ; 
             __context__.SourceCodeLine = 203;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -315,7 +315,7 @@ object KEY_1_OnPush_1 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 208;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.KEY_1 ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_1 ) ; 
             __context__.SourceCodeLine = 209;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -339,7 +339,7 @@ object KEY_2_OnPush_2 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 214;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.KEY_2 ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_2 ) ; 
             __context__.SourceCodeLine = 215;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -363,7 +363,7 @@ object KEY_3_OnPush_3 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 220;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.KEY_3 ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_3 ) ; 
             __context__.SourceCodeLine = 221;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -387,7 +387,7 @@ object KEY_4_OnPush_4 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 226;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.KEY_4 ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_4 ) ; 
             __context__.SourceCodeLine = 227;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -411,7 +411,7 @@ object KEY_5_OnPush_5 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 232;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.KEY_5 ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_5 ) ; 
             __context__.SourceCodeLine = 233;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -435,7 +435,7 @@ object KEY_6_OnPush_6 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 238;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.KEY_6 ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_6 ) ; 
             __context__.SourceCodeLine = 239;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -459,7 +459,7 @@ object KEY_7_OnPush_7 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 244;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.KEY_7 ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_7 ) ; 
             __context__.SourceCodeLine = 245;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -483,7 +483,7 @@ object KEY_8_OnPush_8 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 250;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.KEY_8 ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_8 ) ; 
             __context__.SourceCodeLine = 251;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -507,7 +507,7 @@ object KEY_9_OnPush_9 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 256;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.KEY_9 ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_9 ) ; 
             __context__.SourceCodeLine = 257;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -531,7 +531,7 @@ object KEY_POUND_OnPush_10 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 262;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.KEY_POUND ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_Pound ) ; 
             __context__.SourceCodeLine = 263;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -555,7 +555,7 @@ object KEY_STAR_OnPush_11 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 268;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.KEY_STAR ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_Star ) ; 
             __context__.SourceCodeLine = 269;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -579,7 +579,7 @@ object KEY_COMMA_OnPush_12 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 274;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.COMMA ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_Comma ) ; 
             __context__.SourceCodeLine = 275;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -606,7 +606,7 @@ object REJECT_OnPush_13 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 280;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.REJECT_CALL ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_Reject ) ; 
             __context__.SourceCodeLine = 281;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -630,7 +630,7 @@ object BACKSPACE_OnPush_14 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 286;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.BACKSPACE ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_Delete ) ; 
             __context__.SourceCodeLine = 287;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -654,7 +654,7 @@ object CLEAR_OnPush_15 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 292;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.CLEAR ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_Clear ) ; 
             __context__.SourceCodeLine = 293;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -688,7 +688,7 @@ object DIAL_PICKUP_OnPush_16 ( Object __EventInfo__ )
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( IS_OFFHOOK_FB  .Value == 0 ))  ) ) 
                 { 
                 __context__.SourceCodeLine = 300;
-                KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.OFFHOOK ) ; 
+                KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_PickupHangUp ) ; 
                 __context__.SourceCodeLine = 301;
                 COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
                 } 
@@ -721,7 +721,7 @@ object HANGUP_OnPush_17 ( Object __EventInfo__ )
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( IS_OFFHOOK_FB  .Value == 1 ))  ) ) 
                 { 
                 __context__.SourceCodeLine = 309;
-                KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.OFFHOOK ) ; 
+                KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_PickupHangUp ) ; 
                 __context__.SourceCodeLine = 310;
                 COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
                 } 
@@ -747,7 +747,7 @@ object REDIAL_OnPush_18 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 316;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.REDIAL ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_Redial ) ; 
             __context__.SourceCodeLine = 317;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -771,7 +771,7 @@ object HOLD_OnPush_19 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
             __context__.SourceCodeLine = 322;
-            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.HOLD ) ; 
+            KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_Hold ) ; 
             __context__.SourceCodeLine = 323;
             COMPONENT . Keypad ( (MeltaNex.Model.VoIPKeypadKeys)KEYPADKEY) ; 
         
@@ -1222,7 +1222,7 @@ public override void LogosSplusInitialize()
     {
         COMPONENT  = new MeltaNex.Components.VoIPDialerComponent();
         // Starting value only. Every key handler overwrites KEYPADKEY before calling Keypad.
-        KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.KEY_0 ) ;
+        KEYPADKEY = (MeltaNex.Model.VoIPKeypadKeys) ( MeltaNex.Model.VoIPKeypadKeys.Key_0 ) ;
         
         
     }

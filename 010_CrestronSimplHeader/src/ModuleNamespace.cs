@@ -9,6 +9,7 @@ namespace Crestron.Simpl.Header
     /// <summary>
     /// ModuleNamespace class
     /// </summary>
+    [Serializable]
     public class ModuleNamespace
     {
         /// <summary>

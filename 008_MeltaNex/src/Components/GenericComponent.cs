@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using MeltaNex.RALRAREX_Support;
-using MeltaNex.ZENLETIX_Support;
+using MeltaNex.CCI_Support;
 
 namespace MeltaNex.Components
 {

@@ -52,7 +52,7 @@ namespace MeltaNex.Components
             // Object ID text is turned into its numeric form by ProtocolUtil.
             myObjectID = ProtocolUtil.ConvertObjectID(ObjectID);
             myStateObject = StateObjectDB.Get(myControlType);
-            if (myStateObject != null) myStateVariable = myStateObject.SVCreator.StateVariable((int)A_Value, (int)B_Value);
+            if (myStateObject != null) myStateVariable = myStateObject.SVCreator.StateVariable(A_Value, B_Value);
         }
 
         public void On() { Set(true); }

@@ -1,7 +1,7 @@
 using MeltaNex.RALRAREX_Support;
-using MeltaNex.ZENLETIX_Support;
+using MeltaNex.CCI_Support;
 using MeltaNex.Model;
-using ZENLETIX_Library;
+using CCI_Library;
 using Crestron.SimplSharp;
 using System;
 using System.Collections.Generic;

@@ -1,0 +1,47 @@
+using System.IO;
+using Xunit;
+
+namespace Tests
+{
+    public class ToolTests
+    {
+        static readonly string NVRamUtility = Tools.Output("009_NVRamUtility", "net48", "NVRamUtility.exe");
+        static readonly string SimplHeader = Tools.Output("010_CrestronSimplHeader", "net48", "CrestronSimplHeader.exe");
+
+        [Fact]
+        public void NVRamUtilityReportsTheModulesUsage()
+        {
+            string module = Tools.Output("003_UserModuleRALRAREXBLUGENERICCONT", "netstandard2.0", "UserModuleRALRAREXBLUGENERICCONT.dll");
+
+            var (exitCode, output) = Tools.Mono(NVRamUtility, module, "1");
+
+            Assert.Equal(0, exitCode);
+            Assert.Contains("Total NVRAM Usage: 0", output);
+        }
+
+        [Fact]
+        public void NVRamUtilityWantsTwoArguments()
+        {
+            var (exitCode, output) = Tools.Mono(NVRamUtility, "module.dll");
+
+            Assert.Equal(255, exitCode);
+            Assert.StartsWith("Usage: NVRAMUTILITY ModuleName.DLL Encoding", output);
+        }
+
+        [Theory]
+        [InlineData(".h")]
+        [InlineData(".api")]
+        public void SimplHeaderDescribesTheLibrary(string extension)
+        {
+            string library = Tools.Output("008_MeltaNex", "netstandard2.0", "MeltaNex.dll");
+            string header = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + extension);
+
+            Tools.Mono(SimplHeader, library, header);
+
+            string text = File.ReadAllText(header);
+            File.Delete(header);
+            Assert.Contains("class StateComponent", text);
+            Assert.Contains(extension == ".api" ? "namespace MeltaNex.Components;\n{" : "namespace MeltaNex.Components;\n", text.Replace("\r\n", "\n"));
+        }
+    }
+}
