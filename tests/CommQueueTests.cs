@@ -11,7 +11,7 @@ namespace Tests
     /// <summary>
     /// The send queue, through RALRAREXComm over serial, where the test carries the bytes.
     /// </summary>
-    public class CommQueueTests
+    public class CommQueueTests : System.IDisposable
     {
         const ushort Node = 1;
 
@@ -25,6 +25,8 @@ namespace Tests
             comm.OnCommunicatingChange = state => { lock (communicating) communicating.Add(state); };
             comm.Configure(99, Node);
         }
+
+        public void Dispose() { comm.Disconnect(); }
 
         static BaseMessage Parse(string data)
         {

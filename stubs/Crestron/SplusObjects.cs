@@ -250,6 +250,9 @@ namespace Crestron.Logos.SplusObjects
 
         public InOutArray(uint count, SplusObject owner) { items = new T[count + 1]; }
 
+        /// <summary>Host side: the number of signals.</summary>
+        public uint Length { get { return (uint)items.Length - 1; } }
+
         public T this[uint index]
         {
             get { return items[index]; }
