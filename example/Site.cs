@@ -2,6 +2,7 @@ using MeltaNex.Components;
 using UserModule_RALRAREX_BLU_ANALOGDIALER_CONTROL_MODULE_V1_0;
 using UserModule_RALRAREX_BLU_COMMAND_PROCESSOR_V1_0;
 using UserModule_RALRAREX_BLU_GENERIC_CONTROL_MODULE_V1_0;
+using UserModule_RALRAREX_BLU_LEVEL_CONTROL_MODULE_V1_0;
 using UserModule_RALRAREX_BLU_STATE_CONTROL_MODULE_V1_0;
 using UserModule_RALRAREX_BLU_VOIPDIALER_CONTROL_MODULE_V1_0;
 using Encoding = Crestron.Logos.SplusObjects.CrestronStringEncoding;
@@ -15,7 +16,7 @@ namespace Example
     public class Site
     {
         public const ushort NodeAddress = 1;
-        public const uint AnalogDialer = 0x000001, Generic = 0x000002, State = 0x000003, Meter = 0x000004, Router = 0x000005, VoIPDialer = 0x000006;
+        public const uint AnalogDialer = 0x000001, Generic = 0x000002, State = 0x000003, Meter = 0x000004, Router = 0x000005, VoIPDialer = 0x000006, Level = 0x000007, PercentLevel = 0x000008;
 
         public Dictionary<string, ModuleHost> Instances { get; } = new Dictionary<string, ModuleHost>();
         public MeterComponent MeterComponent { get; } = new MeterComponent();
@@ -33,6 +34,10 @@ namespace Example
                 ("COMMANDPROCESSORID", commandProcessorID), ("OBJECTID", ObjectID(AnalogDialer))));
             Add(new ModuleHost("generic", name => new UserModuleClass_RALRAREX_BLU_GENERIC_CONTROL_MODULE_V1_0(name, name, Encoding.Ascii),
                 ("COMMANDPROCESSORID", commandProcessorID), ("VIRTUALDEVICE", 3), ("STATEVARIABLE", 5), ("OBJECTID", ObjectID(Generic))));
+            Add(new ModuleHost("level", name => new UserModuleClass_RALRAREX_BLU_LEVEL_CONTROL_MODULE_V1_0(name, name, Encoding.Ascii),
+                ("COMMANDPROCESSORID", commandProcessorID), ("CONTROLTYPE", 1), ("LEVELTYPE", 2), ("A_VALUE", 1), ("B_VALUE", 0), ("STEP_VALUE", 1), ("OBJECTID", ObjectID(Level))));
+            Add(new ModuleHost("percent", name => new UserModuleClass_RALRAREX_BLU_LEVEL_CONTROL_MODULE_V1_0(name, name, Encoding.Ascii),
+                ("COMMANDPROCESSORID", commandProcessorID), ("CONTROLTYPE", 4), ("LEVELTYPE", 1), ("A_VALUE", 1), ("B_VALUE", 0), ("STEP_VALUE", 5), ("OBJECTID", ObjectID(PercentLevel))));
             Add(new ModuleHost("state", name => new UserModuleClass_RALRAREX_BLU_STATE_CONTROL_MODULE_V1_0(name, name, Encoding.Ascii),
                 ("COMMANDPROCESSORID", commandProcessorID), ("CONTROLTYPE", 1), ("A_VALUE", 1), ("B_VALUE", 0), ("OBJECTID", ObjectID(State))));
             Add(new ModuleHost("voip", name => new UserModuleClass_RALRAREX_BLU_VOIPDIALER_CONTROL_MODULE_V1_0(name, name, Encoding.Ascii),

@@ -141,6 +141,42 @@ namespace Tests
         }
 
         [Fact]
+        public void LevelInDecibelsFollowsTheDevice()
+        {
+            Run("level NEWLEVEL 65516", "level SET_NEWLEVEL 1");
+
+            Rig.Wait(() => (-160206).Equals(rig.Device.Value(3, Site.Level, 0)), "the log-converted -20 dB on the device");
+            rig.Output("level", "ACTUALLEVEL", "65516");
+            rig.Output("level", "GAUGE", "43690");
+            Run("level NEWLEVEL 50");
+            rig.Output("level", "ACTUALLEVEL", "10");
+            Assert.Equal(100000, rig.Device.Value(3, Site.Level, 0));
+            Run("level SET_NEWLEVEL 0");
+
+            rig.Device.Set(3, Site.Level, 0, 0);
+            rig.Output("level", "ACTUALLEVEL", "0");
+            rig.Output("level", "GAUGE", "58253");
+        }
+
+        [Fact]
+        public void LevelInPercentRampsByWholeStepsAndStops()
+        {
+            Run("percent NEWLEVEL 40", "percent SET_NEWLEVEL");
+            Rig.Wait(() => (40 * 65536).Equals(rig.Device.Value(3, Site.PercentLevel, 2)), "the percentage on the device");
+            rig.Output("percent", "ACTUALLEVEL", "40");
+            rig.Output("percent", "GAUGE", "26214");
+
+            Run("percent RAISELEVEL 1");
+            Rig.Wait(() => int.Parse(rig.Site["percent"].Output("ACTUALLEVEL")) >= 50, "the level to rise");
+            Run("percent RAISELEVEL 0");
+            Thread.Sleep(500);
+            int level = (int)rig.Device.Value(3, Site.PercentLevel, 2) / 65536;
+            Assert.True(level >= 50 && level % 5 == 0, "raised by whole steps: " + level);
+            Thread.Sleep(500);
+            Assert.Equal(level * 65536, rig.Device.Value(3, Site.PercentLevel, 2));
+        }
+
+        [Fact]
         public void LibraryComponentsWithoutAModule()
         {
             short meter = 0;
