@@ -3,6 +3,7 @@ using UserModule_RALRAREX_BLU_ANALOGDIALER_CONTROL_MODULE_V1_0;
 using UserModule_RALRAREX_BLU_COMMAND_PROCESSOR_V1_0;
 using UserModule_RALRAREX_BLU_GENERIC_CONTROL_MODULE_V1_0;
 using UserModule_RALRAREX_BLU_LEVEL_CONTROL_MODULE_V1_0;
+using UserModule_RALRAREX_BLU_ROOMCOMBINERGROUP_CONTROL_MODULE_V1_0;
 using UserModule_RALRAREX_BLU_STATE_CONTROL_MODULE_V1_0;
 using UserModule_RALRAREX_BLU_VOIPDIALER_CONTROL_MODULE_V1_0;
 using Encoding = Crestron.Logos.SplusObjects.CrestronStringEncoding;
@@ -16,7 +17,7 @@ namespace Example
     public class Site
     {
         public const ushort NodeAddress = 1;
-        public const uint AnalogDialer = 0x000001, Generic = 0x000002, State = 0x000003, Meter = 0x000004, Router = 0x000005, VoIPDialer = 0x000006, Level = 0x000007, PercentLevel = 0x000008;
+        public const uint AnalogDialer = 0x000001, Generic = 0x000002, State = 0x000003, Meter = 0x000004, Router = 0x000005, VoIPDialer = 0x000006, Level = 0x000007, PercentLevel = 0x000008, RoomCombiner = 0x00000A;
 
         public Dictionary<string, ModuleHost> Instances { get; } = new Dictionary<string, ModuleHost>();
         public MeterComponent MeterComponent { get; } = new MeterComponent();
@@ -38,6 +39,8 @@ namespace Example
                 ("COMMANDPROCESSORID", commandProcessorID), ("CONTROLTYPE", 1), ("LEVELTYPE", 2), ("A_VALUE", 1), ("B_VALUE", 0), ("STEP_VALUE", 1), ("OBJECTID", ObjectID(Level))));
             Add(new ModuleHost("percent", name => new UserModuleClass_RALRAREX_BLU_LEVEL_CONTROL_MODULE_V1_0(name, name, Encoding.Ascii),
                 ("COMMANDPROCESSORID", commandProcessorID), ("CONTROLTYPE", 4), ("LEVELTYPE", 1), ("A_VALUE", 1), ("B_VALUE", 0), ("STEP_VALUE", 5), ("OBJECTID", ObjectID(PercentLevel))));
+            Add(new ModuleHost("room", name => new UserModuleClass_RALRAREX_BLU_ROOMCOMBINERGROUP_CONTROL_MODULE_V1_0(name, name, Encoding.Ascii),
+                ("COMMANDPROCESSORID", commandProcessorID), ("A_VALUE", 2), ("OBJECTID", ObjectID(RoomCombiner))));
             Add(new ModuleHost("state", name => new UserModuleClass_RALRAREX_BLU_STATE_CONTROL_MODULE_V1_0(name, name, Encoding.Ascii),
                 ("COMMANDPROCESSORID", commandProcessorID), ("CONTROLTYPE", 1), ("A_VALUE", 1), ("B_VALUE", 0), ("OBJECTID", ObjectID(State))));
             Add(new ModuleHost("voip", name => new UserModuleClass_RALRAREX_BLU_VOIPDIALER_CONTROL_MODULE_V1_0(name, name, Encoding.Ascii),

@@ -177,6 +177,21 @@ namespace Tests
         }
 
         [Fact]
+        public void RoomJoinsAndLeavesAGroup()
+        {
+            Run("room GROUPVALUE 2", "room ASSIGNGROUP");
+            rig.Output("room", "ACTUALGROUP", "2");
+            Assert.Equal(2, rig.Device.Value(3, Site.RoomCombiner, 300));
+
+            Run("room UNASSIGNGROUP");
+            rig.Output("room", "ACTUALGROUP", "0");
+            Assert.Equal(0, rig.Device.Value(3, Site.RoomCombiner, 300));
+
+            rig.Device.Set(3, Site.RoomCombiner, 300, 3);
+            rig.Output("room", "ACTUALGROUP", "3");
+        }
+
+        [Fact]
         public void LibraryComponentsWithoutAModule()
         {
             short meter = 0;

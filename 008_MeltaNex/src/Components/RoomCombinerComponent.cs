@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using MeltaNex.RALRAREX_Support;
+using MeltaNex.Model;
+using MeltaNex.CCI_Support;
+
+namespace MeltaNex.Components
+{
+    /// <summary>
+    /// Puts one room of a room combiner into a group. Every set is followed by a subscribe, so
+    /// feedback comes from the device reply rather than the requested value.
+    /// </summary>
+    public class RoomCombinerComponent : Component
+    {
+        /// <summary>
+        /// The room combiner's calculated creator, one step of state variables per room.
+        /// </summary>
+        private const ushort ROOM_CONTROL_TYPE = 1;
+
+        //*** Callbacks ***
+        private IntegerCallback myCallback;
+        public IntegerCallback OnUpdate
+        {
+            get { return myCallback; }
+            set { myCallback = value; }
+        }
+
+        //*** Data ***
+        private IComponentListener myCommandProcessor = null;
+
+        private uint myObjectID = 0;
+        private ushort myStateVariable = 0;
+
+        private byte myGetCommand = ProtocolUtil.DI_SUBSCRIBESV;
+        private byte mySetCommand = ProtocolUtil.DI_SETSV;
+
+        private ushort? myCurrentValue = null;
+
+        //***** Component Methods *****
+        public void RegisterComponent(ushort CommandProcessorID)
+        {
+            this.CommandProcessorID = CommandProcessorID;
+            ComponentUtil.Register(this);
+        }
+
+        /// <summary>
+        /// A_Value is the room number.
+        /// </summary>
+        public void Configure(ushort A_Value, String ObjectID)
+        {
+            myObjectID = ProtocolUtil.ConvertObjectID(ObjectID);
+            myStateVariable = RoomCombinerObjectDB.Get(ROOM_CONTROL_TYPE).SVCreator.StateVariable(A_Value, 0);
+        }
+
+        /// <summary>
+        /// Group 0 takes the room out of every group. The set is queued before the get, so the
+        /// reply reflects the new value.
+        /// </summary>
+        public void Set(ushort Value)
+        {
+            List<BaseMessage> package = new List<BaseMessage>();
+
+            package.Add(BuildSetMessage(Value));
+            package.Add(BuildGetMessage());
+
+            Enqueue(package);
+        }
+
+        private BaseMessage BuildSetMessage(ushort Value)
+        {
+            BaseMessage msg = new Int32Message
+            {
+                VirtualDevice = ProtocolUtil.AUDIO_VD,
+                Command = mySetCommand,
+                Data = Value,
+                ObjectID = myObjectID,
+                StateVar = myStateVariable,
+            };
+            return msg;
+        }
+
+        private BaseMessage BuildGetMessage()
+        {
+            BaseMessage msg = new Int32Message
+            {
+                VirtualDevice = ProtocolUtil.AUDIO_VD,
+                Command = myGetCommand,
+                Data = 0,
+                ObjectID = myObjectID,
+                StateVar = myStateVariable,
+            };
+            return msg;
+        }
+
+        private void UpdateFeedback(UInt16 Value)
+        {
+            if (OnUpdate != null)
+                OnUpdate(Value);
+        }
+
+        private void Enqueue(List<BaseMessage> package)
+        {
+            if (myCommandProcessor != null)
+                myCommandProcessor.Enqueue(this, package);
+        }
+
+        public override void RegisterComponentListener(IComponentListener requester)
+        {
+            myCommandProcessor = requester;
+        }
+
+        public override void Poll()
+        {
+            //no need to poll
+        }
+
+        public override void Reinitialize()
+        {
+            myCurrentValue = null;
+        }
+
+        /// <summary>
+        /// Throws if called before any value has been received.
+        /// </summary>
+        public override void Refresh()
+        {
+            UpdateFeedback(myCurrentValue.Value);
+        }
+
+        public override void Dispose()
+        {
+
+        }
+
+        public override void GetInitialized()
+        {
+            List<BaseMessage> package = new List<BaseMessage>();
+
+            package.Add(BuildGetMessage());
+
+            Enqueue(package);
+        }
+
+        public override bool IsInitialized()
+        {
+            return myCurrentValue != null;
+        }
+
+        public override void ProcessResponse(List<BaseMessage> requestMsg, BaseMessage response)
+        {
+            if (response is Int32Message)
+            {
+                myCurrentValue = (ushort)((Int32Message)response).Data;
+                UpdateFeedback(myCurrentValue.Value);
+            }
+        }
+
+        public override void ProcessSubscription(BaseMessage msg)
+        {
+            if (msg is Int32Message)
+            {
+                // Only updates from this room's object and state variable are accepted.
+                if (msg.VirtualDevice == ProtocolUtil.AUDIO_VD && myObjectID == msg.ObjectID && msg.StateVar == myStateVariable)
+                {
+                    myCurrentValue = (ushort)((Int32Message)msg).Data;
+                    UpdateFeedback(myCurrentValue.Value);
+                }
+            }
+        }
+    }
+}
