@@ -227,7 +227,7 @@ public override object FunctionMain (  object __obj__ )
     if ( Functions.TestForTrue  ( ( CONNECT .Value)  ) ) 
         { 
         __context__.SourceCodeLine = 185;
-        // IPPORT is a ushort widened to int here, so the port is always 0 to 65535.
+        // IPPORT is a ushort, so the port is always 0 to 65535.
         MYCOMM . Connect ( (string)( IPADDRESS.ToString() ), (ushort)( IPPORT.Value) ) ; 
         } 
     

@@ -433,14 +433,16 @@ namespace MeltaNex
                     if (ProtocolUtil.RequiresNodeAddress(msg)) msg.Node = myNodeAddress;
                     sendData = ProtocolUtil.CreateMessage(msg);
                     
-                    Debug(String.Format("RALRAREXComm.SendMessage[ ID: {3}, Node: 0x{0:x4}, Sender: {1}, Message: {2} ]", myNodeAddress, myLastSentMessage.sender, StringUtil.toHexString(sendData, sendData.Length), myCommandProcessorID));
+                    Debug(String.Format("RALRAREXComm.SendMessage[ ID: {3}, Node: 0x{0:x4}, Sender: {1}, Message: {2} ]", myNodeAddress, ((MessageBundle) message).sender, StringUtil.toHexString(sendData, sendData.Length), myCommandProcessorID));
                     
                     if (IsRS232) SendRS232Data(sendData, sendData.Length);
                     else client.SendData(sendData, sendData.Length);
                     
                     // A single message that expects no reply releases the queue at once. Without
-                    // this the queue would wait for the response timeout.
-                    if (myLastSentMessage.package.Count == 1 && !ProtocolUtil.ExpectResponse(msg)) myCommManager.GoodResponse();
+                    // this the queue would wait for the response timeout. The bundle is read from
+                    // the argument: a reply on another thread may already have cleared
+                    // myLastSentMessage.
+                    if (((MessageBundle) message).package.Count == 1 && !ProtocolUtil.ExpectResponse(msg)) myCommManager.GoodResponse();
                 }
             }
         }
