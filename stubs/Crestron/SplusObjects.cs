@@ -102,13 +102,11 @@ namespace Crestron.Logos.SplusObjects
 
     public class SignalEventArgs : EventArgs
     {
-        internal SignalEventArgs(object signal, uint arrayIndex)
+        internal SignalEventArgs(uint arrayIndex)
         {
-            Signal = signal;
             ArrayIndex = arrayIndex;
         }
 
-        public object Signal { get; private set; }
         internal uint ArrayIndex { get; private set; }
     }
 
@@ -138,7 +136,7 @@ namespace Crestron.Logos.SplusObjects
 
         protected void Run(List<InputChangeHandlerWrapper> handlers)
         {
-            SignalEventArgs args = new SignalEventArgs(this, number - arrayBase + 1);
+            SignalEventArgs args = new SignalEventArgs(number - arrayBase + 1);
             foreach (InputChangeHandlerWrapper handler in handlers.ToArray()) handler.Run(args);
         }
     }

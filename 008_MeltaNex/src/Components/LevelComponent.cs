@@ -101,7 +101,7 @@ namespace MeltaNex.Components
         /// </summary>
         public void Set(int Value)
         {
-            Value = Math.Max(myMinValue, Math.Min(myMaxValue, Value));
+            Value = Clamp(Value);
 
             List<BaseMessage> package = new List<BaseMessage>();
             package.Add(BuildSetMessage(Value));
@@ -147,7 +147,7 @@ namespace MeltaNex.Components
             lock (myRampLock)
             {
                 if (myRampTimer == null) return;
-                level = Math.Max(myMinValue, Math.Min(myMaxValue, myRampLevel + myRampDirection * myStep));
+                level = Clamp(myRampLevel + myRampDirection * myStep);
                 if (level == myRampLevel)
                 {
                     myRampTimer.Dispose();
@@ -157,6 +157,11 @@ namespace MeltaNex.Components
                 myRampLevel = level;
             }
             Set(level);
+        }
+
+        private int Clamp(int Value)
+        {
+            return Math.Max(myMinValue, Math.Min(myMaxValue, Value));
         }
 
         /// <summary>

@@ -18,17 +18,11 @@ namespace MeltaNex.RALRAREX_Support
         }
 
         /// <summary>
-        /// Bytes are read big-endian, as the other converters read them.
+        /// Bytes are read big-endian, as DiscreteConverter reads them.
         /// </summary>
         public int FromRALRAREX(byte[] Data)
         {
-            int Value = 0;
-            foreach (byte Temp in Data)
-            {
-                Value <<= 8;
-                Value |= Temp;
-            }
-            return FromRALRAREX(Value);
+            return FromRALRAREX(new DiscreteConverter().FromRALRAREX(Data));
         }
     }
 }
