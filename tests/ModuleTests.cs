@@ -103,7 +103,7 @@ namespace Tests
         {
             int mark = rig.Mark();
             Run("analog KEY_5", "analog KEY_STAR", "analog CLEAR", "analog FLASH", "analog STOREKEYPADTEXT_AS_SPEEDDIAL[3]", "analog RECALL_SPEEDDIAL[3]");
-            foreach (string sv in new[] { "109", "115", "119", "120", "218", "219" })
+            foreach (string sv in new[] { "109", "115", "119", "121", "218", "219" })
                 mark = rig.Logged("<- set 3 000001 " + sv + " = 0", rig.Logged("<- set 3 000001 " + sv + " = 1", mark));
 
             Run("analog DIAL_PICKUP");

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using MeltaNex.RALRAREX_Support;
 using Xunit;
 
@@ -33,6 +34,15 @@ namespace Tests
             Int32Message reply = Assert.IsType<Int32Message>(ProtocolUtil.ParseResponse(frame));
 
             Assert.Equal((0x88, 1, 3, 0x1Bu, 2, -2), (reply.Command, reply.Node, reply.VirtualDevice, reply.ObjectID, reply.StateVar, reply.Data));
+        }
+
+        [Fact]
+        public void AReplyAnswersAnyMessageOfTheBundle()
+        {
+            List<BaseMessage> bundle = new List<BaseMessage> { new Int32Message { Command = 0x88, StateVar = 10 }, new Int32Message { Command = 0x89, StateVar = 11 } };
+
+            Assert.True(ProtocolUtil.IsResponse(bundle, new Int32Message { Command = 0x88, StateVar = 11 }));
+            Assert.False(ProtocolUtil.IsResponse(bundle, new Int32Message { Command = 0x88, StateVar = 12 }));
         }
 
         [Fact]

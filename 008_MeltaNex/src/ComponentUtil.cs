@@ -31,12 +31,9 @@ namespace MeltaNex
             }
         }
 
-        /// <summary>
-        /// Reads the list without taking the lock.
-        /// </summary>
         public static List<Component> GetComponents(ushort CommandProcessorID)
         {
-            return componenents.FindAll(x => x.CommandProcessorID == CommandProcessorID);
+            lock (lockit) return componenents.FindAll(x => x.CommandProcessorID == CommandProcessorID);
         }
 
         /// <summary>

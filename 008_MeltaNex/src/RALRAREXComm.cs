@@ -428,7 +428,7 @@ namespace MeltaNex
                 myLastSentMessage = (MessageBundle) message;
                 byte[] sendData;
                             
-                foreach (BaseMessage msg in myLastSentMessage.package)
+                foreach (BaseMessage msg in ((MessageBundle) message).package)
                 {
                     if (ProtocolUtil.RequiresNodeAddress(msg)) msg.Node = myNodeAddress;
                     sendData = ProtocolUtil.CreateMessage(msg);

@@ -111,7 +111,7 @@ namespace MeltaNex.Components
         /// <summary>
         /// Represents the Flash command module SV.
         /// </summary>
-        private const ushort SV_Flash = 120;
+        private const ushort SV_Flash = 121;
 
         /// <summary>
         /// One state variable serves both pickup and hangup: ON takes the line off hook and OFF
@@ -316,8 +316,8 @@ namespace MeltaNex.Components
         /// </summary>
         public void Flash()
         {
-            // Same press, release and readback pattern as Keypad. It targets the same state
-            // variable number as Redial.
+            // Same press, release and readback pattern as Keypad, on the state variable after
+            // Redial's.
             List<BaseMessage> msgList = new List<BaseMessage>();
 
             //Build the serial message to set the state to ON.
@@ -949,13 +949,12 @@ namespace MeltaNex.Components
             }
         }
 
-        /// <summary>
-        /// Ring type is not part of this check, so it can report true before ring type feedback has
-        /// arrived.
-        /// </summary>
         public override bool IsInitialized()
         {
             if (!myAutoAnswerStatus.HasValue)
+                return false;
+
+            else if (!myRingTypeStatus.HasValue)
                 return false;
 
             else if (!myOffhookStatus.HasValue)

@@ -31,7 +31,7 @@ namespace MeltaNex.Components
         private IComponentListener myCommandProcessor = null;
         
         private LevelObject myLevelObject = null;
-        private IConverter myConverter = null;
+        private IConverter myConverter = new PercentageConverter();
         
         private uint myObjectID = 0;
         private ushort myStateVariable = 0;

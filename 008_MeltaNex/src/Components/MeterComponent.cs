@@ -28,7 +28,7 @@ namespace MeltaNex.Components
         private ushort myControlType = 0;
     	private MeterTypes myMeterType = MeterTypes.Unknown;
         private MeterObject myMeterObject = null;
-        private IConverter myConverter = null;
+        private IConverter myConverter = new PercentageConverter();
         
         private uint myObjectID = 0;
         private ushort myStateVariable = 0;

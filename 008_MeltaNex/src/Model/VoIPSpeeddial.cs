@@ -80,6 +80,7 @@ namespace MeltaNex.Model
             {
                 if (HaveSV(msg.StateVar))
                 {
+                    x = true;
                     if (NameSV == msg.StateVar)
                     {
                         Name = ((StringMessage)msg).Data;

@@ -210,10 +210,10 @@ namespace MeltaNex.RALRAREX_Support
             {
                 StringMessage message = (StringMessage)Msg;
 
-                // The 16-bit length counts characters, not encoded bytes, and is followed by a NUL
-                // terminator.
+                // The 16-bit length counts characters, one byte each as ParseResponse reads them,
+                // and is followed by a NUL terminator.
                 buffer.AddRange(GetBytes(message.Data.Length, 16));
-                buffer.AddRange(Encoding.Default.GetBytes(message.Data));
+                buffer.AddRange(StringUtil.toByteArray(message.Data));
                 buffer.Add(NUL);
             }
 
@@ -299,15 +299,14 @@ namespace MeltaNex.RALRAREX_Support
         }
 
         /// <summary>
-        /// Only the first non-null sent message is compared; later entries in the list are never
-        /// checked.
+        /// A reply matches when any non-null sent message has its address.
         /// </summary>
         public static bool IsResponse(List<BaseMessage> SentMsg, BaseMessage ReceivedMsg)
         {
             foreach (BaseMessage baseMsg in SentMsg)
             {
-                if (baseMsg != null && ReceivedMsg != null)
-                    return (baseMsg.ObjectID == ReceivedMsg.ObjectID && baseMsg.StateVar == ReceivedMsg.StateVar && baseMsg.Node == ReceivedMsg.Node && baseMsg.VirtualDevice == ReceivedMsg.VirtualDevice);
+                if (baseMsg != null && ReceivedMsg != null && baseMsg.ObjectID == ReceivedMsg.ObjectID && baseMsg.StateVar == ReceivedMsg.StateVar && baseMsg.Node == ReceivedMsg.Node && baseMsg.VirtualDevice == ReceivedMsg.VirtualDevice)
+                    return true;
             }
             return false;
         }
