@@ -28,20 +28,37 @@ namespace Tests
             Assert.StartsWith("Usage: NVRAMUTILITY ModuleName.DLL Encoding", output);
         }
 
+        static string Header(string library, string extension)
+        {
+            string header = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + extension);
+            Tools.Mono(SimplHeader, library, header);
+            string text = File.ReadAllText(header);
+            File.Delete(header);
+            return text.Replace("\r\n", "\n");
+        }
+
         [Theory]
         [InlineData(".h")]
         [InlineData(".api")]
         public void SimplHeaderDescribesTheLibrary(string extension)
         {
-            string library = Tools.Output("008_MeltaNex", "netstandard2.0", "MeltaNex.dll");
-            string header = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + extension);
+            string text = Header(Tools.Output("008_MeltaNex", "netstandard2.0", "MeltaNex.dll"), extension);
 
-            Tools.Mono(SimplHeader, library, header);
-
-            string text = File.ReadAllText(header);
-            File.Delete(header);
             Assert.Contains("class StateComponent", text);
-            Assert.Contains(extension == ".api" ? "namespace MeltaNex.Components;\n{" : "namespace MeltaNex.Components;\n", text.Replace("\r\n", "\n"));
+            Assert.Contains(extension == ".api" ? "namespace MeltaNex.Components;\n{" : "namespace MeltaNex.Components;\n", text);
+        }
+
+        [Fact]
+        public void SimplHeaderDeclaresAnotherNamespacesClassWhereItsArraysAreUsed()
+        {
+            string text = Header(Tools.Output("tests/HeaderFixture", "netstandard2.0", "HeaderFixture.dll"), ".h");
+
+            string rooms = text.Substring(0, text.IndexOf("namespace HeaderFixture.Walls;"));
+            Assert.Contains("namespace HeaderFixture.Rooms;", rooms);
+            Assert.Contains("class Wall;", rooms);
+            Assert.Contains("HeaderFixture.Walls.Wall Walls[];", rooms);
+            Assert.Contains("HeaderFixture.Walls.Wall Tiles[][];", rooms);
+            Assert.Contains("HeaderFixture.Walls.Wall Grid[][];", rooms);
         }
     }
 }

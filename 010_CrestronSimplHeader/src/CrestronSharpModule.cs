@@ -469,13 +469,12 @@ namespace Crestron.Simpl.Header
                             if ((paramCount == 0) && parameter.ParameterType.FullName == "System.Object")
                             {
                                 functionParams += String.Format("{0} sender", moduleClass.Type.Name);
-                                // This count is the total parameter count and is always above zero
-                                // inside the loop, so ", " is always appended after sender.
-                                if (moduleEvent.ParameterInfo.Count() > 0)
+                                // ", " follows every parameter but the last.
+                                if (moduleEvent.ParameterInfo.Count() > paramCount + 1)
                                     functionParams += ", ";
                             }
                             else
-                                functionParams += string.Format("{0} {1}", moduleEvent.ParameterInfo[paramCount].ParameterType.Name, moduleEvent.ParameterInfo[paramCount].Name);
+                                functionParams += string.Format("{0} {1}{2}", moduleEvent.ParameterInfo[paramCount].ParameterType.Name, moduleEvent.ParameterInfo[paramCount].Name, (moduleEvent.ParameterInfo.Count() > paramCount + 1) ? ", " : "");
                             paramCount++;
                         }
 
@@ -625,7 +624,7 @@ namespace Crestron.Simpl.Header
 
             // The output kind follows its extension: ".api" (any case) gives API format, anything
             // else gives header format.
-            GenerateAPI = (Path.GetExtension(outputFile).ToLower() == ".api");
+            GenerateAPI = (Path.GetExtension(outputFile)?.ToLower() == ".api");
             // With no output path, the header goes beside the first assembly with a .h extension.
             OutputFile = (string.IsNullOrEmpty(outputFile)) ? Path.ChangeExtension(FileNames[0], ".h") : outputFile;
 

@@ -99,11 +99,9 @@ namespace Crestron.Simpl.Header
         /// <returns></returns>
         public static string TrimStructName(string structName)
         {
-            // Trims trailing ']' before '[', so "Foo[]" becomes "Foo" and "Foo[][]" becomes
-            // "Foo[][" with only one pair removed. A bracket in the middle, as in "Foo[,]", is
-            // left as it stands.
-            structName = structName.TrimEnd(']');
-            structName = structName.TrimEnd('[');
+            // Trims every trailing bracket and comma, so "Foo[]", "Foo[][]" and "Foo[,]" all
+            // become "Foo".
+            structName = structName.TrimEnd(']', ',', '[');
             return structName;
         }
 
@@ -114,14 +112,14 @@ namespace Crestron.Simpl.Header
         /// <returns></returns>
         public static ModuleVariable CreateModuleStruct(FieldInfo fieldInfo)
         {
-            // Array fields are always recorded as OneD here, even for multi-dimensional arrays.
+            // Multi-dimensional and jagged array fields are recorded as TwoD, other arrays as OneD.
             string datatypeName = ModuleVariable.TrimStructName(fieldInfo.FieldType.Name);
             string datatypeFullName = ModuleVariable.TrimStructName(fieldInfo.FieldType.FullName);
 
             return new ModuleVariable(
                 datatypeFullName,
                 datatypeName,
-                fieldInfo.FieldType.IsArray ? ArrayType.OneD : ArrayType.None,
+                fieldInfo.FieldType.IsArray ? (ModuleVariable.ReformatArrayBrackets(fieldInfo.FieldType.Name) == "[][]" ? ArrayType.TwoD : ArrayType.OneD) : ArrayType.None,
                 fieldInfo.Name,
                 fieldInfo.IsStatic);
         }
@@ -186,7 +184,7 @@ namespace Crestron.Simpl.Header
             }
 
             // The caller's own namespace is tried first. CreateVariable trims both names by
-            // reference, so the second search below receives the already trimmed names.
+            // reference only when it finds the class, so each search reads the array kind.
             moduleVariable = ModuleVariable.CreateVariable(ref typeFullName, ref typeName, variableName, isStatic, isEnum, moduleClasses);
             if (moduleVariable == null)
             {
@@ -195,9 +193,9 @@ namespace Crestron.Simpl.Header
                     moduleVariable = ModuleVariable.CreateVariable(ref typeFullName, ref typeName, variableName, isStatic, isEnum, moduleNamespace.Value.ModuleClasses);
                     if (moduleVariable != null)
                     {
-                        // The namespace that owns the type records it as an included class, not
-                        // the caller's namespace.
-                        moduleNamespace.Value.AddIncludedNamespaceClass(typeName);
+                        // The caller's namespace records the type as an included class.
+                        foreach (ModuleNamespace caller in crestronSharpModule.ModuleNamespaces.Values)
+                            if (caller.ModuleClasses == moduleClasses) caller.AddIncludedNamespaceClass(typeName);
                         break;
                     }
                 }
@@ -222,16 +220,17 @@ namespace Crestron.Simpl.Header
         {
             ArrayType arrayType = ArrayType.None;
             // The array kind has to be read before the brackets are trimmed away below.
-            if (typeName.EndsWith("[][]"))
+            if (typeName.EndsWith("[][]") || typeName.EndsWith("[,]"))
                 arrayType = ArrayType.TwoD;
             else if (typeName.EndsWith("[]"))
                 arrayType = ArrayType.OneD;
 
-            typeFullName = ModuleVariable.TrimStructName(typeFullName);
-            typeName     = ModuleVariable.TrimStructName(typeName);
+            string trimmedFullName = ModuleVariable.TrimStructName(typeFullName);
 
-            if (moduleClasses.ContainsKey(typeFullName))
+            if (moduleClasses.ContainsKey(trimmedFullName))
             {
+                typeFullName = trimmedFullName;
+                typeName     = ModuleVariable.TrimStructName(typeName);
                 ModuleClass moduleClass = moduleClasses[typeFullName];
                 // Delegates are not created here; ModuleClass.CreateDelegate builds them instead.
                 if (moduleClass.IsDelegate() || isEnum)
@@ -311,7 +310,7 @@ namespace Crestron.Simpl.Header
                     if (function)
                         return null;
 
-                    // TrimStructName is applied twice, so "Foo[][]" becomes "Foo[" and then "Foo".
+                    // TrimStructName is applied twice; the second pass finds nothing left to trim.
                     string fullNameAsString = ModuleVariable.TrimStructName(fullName);
                     fullName = ModuleVariable.TrimStructName(fullNameAsString);
 
