@@ -220,7 +220,7 @@ namespace Crestron.Simpl.Header
         {
             ArrayType arrayType = ArrayType.None;
             // The array kind has to be read before the brackets are trimmed away below.
-            if (typeName.EndsWith("[][]") || typeName.EndsWith("[,]"))
+            if (ModuleVariable.ReformatArrayBrackets(typeName) == "[][]")
                 arrayType = ArrayType.TwoD;
             else if (typeName.EndsWith("[]"))
                 arrayType = ArrayType.OneD;
