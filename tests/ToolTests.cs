@@ -5,13 +5,13 @@ namespace Tests
 {
     public class ToolTests
     {
-        static readonly string NVRamUtility = Tools.Output("009_NVRamUtility", "net48", "NVRamUtility.exe");
-        static readonly string SimplHeader = Tools.Output("010_CrestronSimplHeader", "net48", "CrestronSimplHeader.exe");
+        static readonly string NVRamUtility = Tools.Output("NVRamUtility", "net48", "NVRamUtility.exe");
+        static readonly string SimplHeader = Tools.Output("Crestron.Simpl.Header", "net48", "CrestronSimplHeader.exe");
 
         [Fact]
         public void NVRamUtilityReportsTheModulesUsage()
         {
-            string module = Tools.Output("003_UserModuleRALRAREXBLUGENERICCONT", "netstandard2.0", "UserModuleRALRAREXBLUGENERICCONT.dll");
+            string module = Tools.Output("UserModule_RALRAREX_BLU_GENERIC_CONTROL_MODULE_V1_0", "netstandard2.0", "UserModuleRALRAREXBLUGENERICCONT.dll");
 
             var (exitCode, output) = Tools.Mono(NVRamUtility, module, "1");
 
@@ -42,7 +42,7 @@ namespace Tests
         [InlineData(".api")]
         public void SimplHeaderDescribesTheLibrary(string extension)
         {
-            string text = Header(Tools.Output("008_MeltaNex", "netstandard2.0", "MeltaNex.dll"), extension);
+            string text = Header(Tools.Output("MeltaNex", "netstandard2.0", "MeltaNex.dll"), extension);
 
             Assert.Contains("class StateComponent", text);
             Assert.Contains(extension == ".api" ? "namespace MeltaNex.Components;\n{" : "namespace MeltaNex.Components;\n", text);
