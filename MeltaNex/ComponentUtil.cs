@@ -13,7 +13,7 @@ namespace MeltaNex
     {
         #region MEMBERS
         private static int ComponentID = 0;
-        private static List<Component> componenents = new List<Component>();
+        private static List<Component> components = new List<Component>();
         private static object lockit = new object();
         #endregion
         
@@ -22,18 +22,18 @@ namespace MeltaNex
             lock (lockit)
             {
                 // Registering twice is ignored, so a component keeps its first ID. IDs start at 1.
-                if (!componenents.Contains(me))
+                if (!components.Contains(me))
                 {
                     ComponentID++;
                     me.ID = ComponentID;
-                    componenents.Add(me);
+                    components.Add(me);
                 }
             }
         }
 
         public static List<Component> GetComponents(ushort CommandProcessorID)
         {
-            lock (lockit) return componenents.FindAll(x => x.CommandProcessorID == CommandProcessorID);
+            lock (lockit) return components.FindAll(x => x.CommandProcessorID == CommandProcessorID);
         }
 
         /// <summary>

@@ -257,7 +257,7 @@ namespace MeltaNex
                 myBuffer.Append(data, count);
                 ETXIndex = -1;
                 
-                while ((ETXIndex = myBuffer.IndexOf((byte) 0x03)) >= 0)
+                while ((ETXIndex = myBuffer.IndexOf(ProtocolUtil.ETX)) >= 0)
                 {
                     // Cuts the frame including its ETX. For example, with ETX at index 9, bytes 0
                     // to 9 are taken and deleted, and byte 10 becomes the start of the next frame.

@@ -117,7 +117,7 @@ namespace MeltaNex.Components
         /// One state variable serves both pickup and hangup: ON takes the line off hook and OFF
         /// hangs up. It differs from SV_HookStatus, which is where hook feedback is parsed from.
         /// </summary>
-        private const ushort SV_DescretePickupHangup = 127;
+        private const ushort SV_DiscretePickupHangup = 127;
 
         /// <summary>
         /// Represents the Hook Status module SV.
@@ -268,10 +268,10 @@ namespace MeltaNex.Components
             ushort stateVar = (ushort)key;
 
             //Build the serial message to set the state to ON.
-            msgList.Add(BuildSetMessage(stateVar, (int)ON_STATE));
+            msgList.Add(BuildSetMessage(stateVar, ON_STATE));
 
             //Builds the serial message to set the state to OFF.
-            msgList.Add(BuildSetMessage(stateVar, (int)OFF_STATE));
+            msgList.Add(BuildSetMessage(stateVar, OFF_STATE));
 
             //Builds the serial message to get the state from the device.
             msgList.Add(BuildGetMessage(stateVar));
@@ -295,10 +295,10 @@ namespace MeltaNex.Components
             List<BaseMessage> msgList = new List<BaseMessage>();
 
             //Build the serial message to set the state to ON.
-            msgList.Add(BuildSetMessage(SV_Redial, (int)ON_STATE));
+            msgList.Add(BuildSetMessage(SV_Redial, ON_STATE));
 
             //Build the serial message to set the state to OFF.
-            msgList.Add(BuildSetMessage(SV_Redial, (int)OFF_STATE));
+            msgList.Add(BuildSetMessage(SV_Redial, OFF_STATE));
 
             //Build the serial message to get the state from the device.
             msgList.Add(BuildGetMessage(SV_Redial));
@@ -321,10 +321,10 @@ namespace MeltaNex.Components
             List<BaseMessage> msgList = new List<BaseMessage>();
 
             //Build the serial message to set the state to ON.
-            msgList.Add(BuildSetMessage(SV_Flash, (int)ON_STATE));
+            msgList.Add(BuildSetMessage(SV_Flash, ON_STATE));
 
             //Build the serial message to set the state to OFF.
-            msgList.Add(BuildSetMessage(SV_Flash, (int)OFF_STATE));
+            msgList.Add(BuildSetMessage(SV_Flash, OFF_STATE));
 
             //Build the serial message to get the state from the device.
             msgList.Add(BuildGetMessage(SV_Flash));
@@ -347,10 +347,10 @@ namespace MeltaNex.Components
 
 
             // OFF on the pickup and hangup variable puts the phone on hook.
-            msgList.Add(BuildSetMessage(SV_DescretePickupHangup, (int)OFF_STATE));
+            msgList.Add(BuildSetMessage(SV_DiscretePickupHangup, OFF_STATE));
 
             //Build the serial message to get the state from the device.
-            msgList.Add(BuildGetMessage(SV_DescretePickupHangup));
+            msgList.Add(BuildGetMessage(SV_DiscretePickupHangup));
 
             //Enqueue to Command Processor.
             Enqueue(msgList);
@@ -365,10 +365,10 @@ namespace MeltaNex.Components
             List<BaseMessage> msgList = new List<BaseMessage>();
 
             //Build the serial message to set the state to ON.
-            msgList.Add(BuildSetMessage(SV_DescretePickupHangup, (int)ON_STATE));
+            msgList.Add(BuildSetMessage(SV_DiscretePickupHangup, ON_STATE));
 
             //Build the serial message to get the state from the device.
-            msgList.Add(BuildGetMessage(SV_DescretePickupHangup));
+            msgList.Add(BuildGetMessage(SV_DiscretePickupHangup));
 
             //Enqueue to Command Processor.
             Enqueue(msgList);
@@ -434,8 +434,8 @@ namespace MeltaNex.Components
                     List<BaseMessage> msgList = new List<BaseMessage>();
 
                     //Build the serial message to store this speeddial.
-                    msgList.Add(BuildSetMessage(spd.StoreSV, (int)ON_STATE));
-                    msgList.Add(BuildSetMessage(spd.StoreSV, (int)OFF_STATE));
+                    msgList.Add(BuildSetMessage(spd.StoreSV, ON_STATE));
+                    msgList.Add(BuildSetMessage(spd.StoreSV, OFF_STATE));
 
                     //Build the serial message to get the state from the device.
                     msgList.Add(BuildGetMessage(spd.StoreSV));
@@ -459,8 +459,8 @@ namespace MeltaNex.Components
                     List<BaseMessage> msgList = new List<BaseMessage>();
 
                     //Build the serial message to recall this speeddial.
-                    msgList.Add(BuildSetMessage(spd.RecallSV, (int)ON_STATE));
-                    msgList.Add(BuildSetMessage(spd.RecallSV, (int)OFF_STATE));
+                    msgList.Add(BuildSetMessage(spd.RecallSV, ON_STATE));
+                    msgList.Add(BuildSetMessage(spd.RecallSV, OFF_STATE));
 
                     //Build the serial message to get the state from the device.
                     msgList.Add(BuildGetMessage(spd.RecallSV));
@@ -489,17 +489,14 @@ namespace MeltaNex.Components
         /// <returns>Message string containing the serial command</returns>
         private BaseMessage BuildSetMessage(ushort StateVariable, int Value)
         {
-            //Variable used to store the Serial command message.
-            Int32Message msg = null;
-
             //Instantiate the serial command to SET a value to the target state variable.
-            msg = new Int32Message();
+            Int32Message msg = new Int32Message();
 
             //Assign a RALRAREX protocol value for the Analog Dialer device.
-            msg.VirtualDevice = 3;
+            msg.VirtualDevice = ProtocolUtil.AUDIO_VD;
 
             //Assign a RALRAREX protocol value to SET.
-            msg.Command = 136;
+            msg.Command = ProtocolUtil.DI_SETSV;
 
             //Assign the passed parameter which is the 16-bit module ID or State Variable.
             msg.Data = Value;
@@ -521,17 +518,14 @@ namespace MeltaNex.Components
         /// <returns>Message string containing the serial command</returns>
         private BaseMessage BuildGetMessage(ushort StateVariable)
         {
-            //Variable used to store the Serial command message.
-            Int32Message msg = null;
-
             //Instantiate the serial command to GET a value from the target state variable.
-            msg = new Int32Message();
+            Int32Message msg = new Int32Message();
 
             //Assign a RALRAREX protocol value for the Analog Dialer device.
-            msg.VirtualDevice = 3;
+            msg.VirtualDevice = ProtocolUtil.AUDIO_VD;
 
             //Assign a RALRAREX protocol value to GET.
-            msg.Command = 137;
+            msg.Command = ProtocolUtil.DI_SUBSCRIBESV;
 
             //Assign the passed parameter which is the 16-bit module ID or State Variable.
             msg.Data = 0;
@@ -553,12 +547,12 @@ namespace MeltaNex.Components
         /// Method used to construct the Keypad phone number from the Phone Number Register 1-4.
         /// </summary>
         /// <returns></returns>
-        private string ContructKeypadText()
+        private string ConstructKeypadText()
         {
             // All four registers must hold values: casting a null int? to uint throws.
             // GetInitialized requests registers 4, 3 and 2 before 1, so register 1, the one that
             // triggers this rebuild, normally arrives last.
-            return ContructPhoneNumber(myPhoneNumberReg1, myPhoneNumberReg2, myPhoneNumberReg3, myPhoneNumberReg4);
+            return ConstructPhoneNumber(myPhoneNumberReg1, myPhoneNumberReg2, myPhoneNumberReg3, myPhoneNumberReg4);
         }
 
         /// <summary>
@@ -569,7 +563,7 @@ namespace MeltaNex.Components
         /// <param name="Register3"></param>
         /// <param name="Register4"></param>
         /// <returns></returns>
-        private string ContructPhoneNumber(int? Register1, int? Register2, int? Register3, int? Register4)
+        private string ConstructPhoneNumber(int? Register1, int? Register2, int? Register3, int? Register4)
         {
             // Turns four 32-bit registers of packed nibbles into text. Each nibble 0-9 becomes
             // '0'-'9' (OR 0x30). A becomes '#', B '*', C ',' and D '+'. F is padding and is
@@ -699,7 +693,7 @@ namespace MeltaNex.Components
                             // 2-4 are just cached, so the text updates only when register 1
                             // arrives.
                             myPhoneNumberReg1 = ((Int32Message)msg).Data;
-                            myKeypadPhoneNumber = ContructKeypadText();
+                            myKeypadPhoneNumber = ConstructKeypadText();
                             OnKeypadTextChangeFeedback();
                             break;
 

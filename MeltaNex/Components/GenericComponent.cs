@@ -228,8 +228,8 @@ namespace MeltaNex.Components
 		/// <summary>
 		/// Get and set command bytes are fixed here, whatever virtual device Configure sets.
 		/// </summary>
-		private byte myGetCommand = 137;
-		private byte mySetCommand = 136;
+		private byte myGetCommand = ProtocolUtil.DI_SUBSCRIBESV;
+		private byte mySetCommand = ProtocolUtil.DI_SETSV;
 
 		//Values.
 		private int? myCurrentValue = null;

@@ -36,8 +36,8 @@ namespace MeltaNex.Components
         private uint myObjectID = 0;
         private ushort myStateVariable = 0;
         
-        private byte mySubscribeCommand = 142;
-        private byte mySetCommand = 141;
+        private byte mySubscribeCommand = ProtocolUtil.DI_SUBSCRIBESVPERCENT;
+        private byte mySetCommand = ProtocolUtil.DI_SETSVPERCENT;
         
         /// <summary>
         /// Int16.MinValue means no value yet. IsInitialized depends on this, and Reinitialize
@@ -79,8 +79,8 @@ namespace MeltaNex.Components
                 if ((LevelTypes) LevelType == LevelTypes.Percentage)
                 {
                 	myConverter = new PercentageConverter();
-                	mySetCommand = 141;
-                	mySubscribeCommand = 142;
+                	mySetCommand = ProtocolUtil.DI_SETSVPERCENT;
+                	mySubscribeCommand = ProtocolUtil.DI_SUBSCRIBESVPERCENT;
                 	myMaxValue = 100;
                 	myMinValue = 0;
             	}
@@ -88,8 +88,8 @@ namespace MeltaNex.Components
             	else if ((LevelTypes) LevelType == LevelTypes.DB)
             	{
                 	myConverter = myLevelObject.Converter;
-                	mySetCommand = 136;
-                	mySubscribeCommand = 137;
+                	mySetCommand = ProtocolUtil.DI_SETSV;
+                	mySubscribeCommand = ProtocolUtil.DI_SUBSCRIBESV;
                 	myMaxValue = (short) myLevelObject.MaxValue;
                 	myMinValue = (short) myLevelObject.MinValue;
             	}
@@ -169,8 +169,7 @@ namespace MeltaNex.Components
         /// </summary>
         private ushort GetGaugeValue()
         {
-            ushort value = (ushort) ((myCurrentValue - myMinValue) * 65535 / (myMaxValue - myMinValue));
-            return value;
+            return (ushort) ((myCurrentValue - myMinValue) * 65535 / (myMaxValue - myMinValue));
         }
 
         private BaseMessage BuildSetMessage(int Value)

@@ -33,9 +33,9 @@ namespace MeltaNex.Components
         private uint myObjectID = 0;
         private ushort myStateVariable = 0;
         
-        private byte mySubscribeCommand = 142;
-        private byte myUnsubscribeCommand = 143;
-        private byte mySetCommand = 141;
+        private byte mySubscribeCommand = ProtocolUtil.DI_SUBSCRIBESVPERCENT;
+        private byte myUnsubscribeCommand = ProtocolUtil.DI_UNSUBSCRIBESVPERCENT;
+        private byte mySetCommand = ProtocolUtil.DI_SETSVPERCENT;
         
         /// <summary>
         /// Int16.MinValue means no value yet. IsInitialized depends on this, and Reinitialize
@@ -81,9 +81,9 @@ namespace MeltaNex.Components
                 if (myMeterType == MeterTypes.Percentage || myMeterObject.Converter is PercentageConverter)
                 {
                 	myConverter = new PercentageConverter();
-                	mySetCommand = 141;
-                	mySubscribeCommand = 142;
-                	myUnsubscribeCommand = 143;
+                	mySetCommand = ProtocolUtil.DI_SETSVPERCENT;
+                	mySubscribeCommand = ProtocolUtil.DI_SUBSCRIBESVPERCENT;
+                	myUnsubscribeCommand = ProtocolUtil.DI_UNSUBSCRIBESVPERCENT;
                 	myMaxValue = 100;
                 	myMinValue = 0;
             	}
@@ -91,9 +91,9 @@ namespace MeltaNex.Components
             	else if (myMeterType == MeterTypes.DB)
             	{
                 	myConverter = myMeterObject.Converter;
-                	mySetCommand = 136;
-                	mySubscribeCommand = 137;
-                	myUnsubscribeCommand = 138;
+                	mySetCommand = ProtocolUtil.DI_SETSV;
+                	mySubscribeCommand = ProtocolUtil.DI_SUBSCRIBESV;
+                	myUnsubscribeCommand = ProtocolUtil.DI_UNSUBSCRIBESV;
                 	myMaxValue = (short) myMeterObject.MaxValue;
                 	myMinValue = (short) myMeterObject.MinValue;
             	}
@@ -132,18 +132,15 @@ namespace MeltaNex.Components
         /// </summary>
         private ushort GetGaugeValue()
         {
-            ushort value = (ushort) ((myCurrentValue - myMinValue) * 65535 / (myMaxValue - myMinValue));
-            return value;
+            return (ushort) ((myCurrentValue - myMinValue) * 65535 / (myMaxValue - myMinValue));
         }
         
         private BaseMessage BuildSubscribeMessage()
         {
-            BaseMessage msg = null;
-            
-            msg = new Int32Message();
-            msg.VirtualDevice = 3;
+            Int32Message msg = new Int32Message();
+            msg.VirtualDevice = ProtocolUtil.AUDIO_VD;
             msg.Command = mySubscribeCommand;
-            ((Int32Message) msg).Data = myRate;
+            msg.Data = myRate;
             msg.ObjectID = myObjectID;
             msg.StateVar = myStateVariable;
       
@@ -152,14 +149,12 @@ namespace MeltaNex.Components
         
         private BaseMessage BuildUnsubscribeMessage()
         {
-            BaseMessage msg = null;
-            
-                msg = new Int32Message();
-                msg.VirtualDevice = 3;
-                msg.Command = myUnsubscribeCommand;
-                ((Int32Message) msg).Data = 0;
-                msg.ObjectID = myObjectID;
-                msg.StateVar = myStateVariable;
+            Int32Message msg = new Int32Message();
+            msg.VirtualDevice = ProtocolUtil.AUDIO_VD;
+            msg.Command = myUnsubscribeCommand;
+            msg.Data = 0;
+            msg.ObjectID = myObjectID;
+            msg.StateVar = myStateVariable;
 
             return msg;
         }
@@ -248,7 +243,7 @@ namespace MeltaNex.Components
             {
                 // Only updates matching this object, state variable and set command are accepted,
                 // because every component sees every subscription frame.
-                if (msg.VirtualDevice == 3 && myObjectID == msg.ObjectID && msg.StateVar == myStateVariable && mySetCommand == msg.Command)
+                if (msg.VirtualDevice == ProtocolUtil.AUDIO_VD && myObjectID == msg.ObjectID && msg.StateVar == myStateVariable && mySetCommand == msg.Command)
                 {
                     myCurrentValue = (short) myConverter.FromRALRAREX(((Int32Message) msg).Data);
                     if (!mySubscribeStatus) Unsubscribe();

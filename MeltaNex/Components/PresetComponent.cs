@@ -34,7 +34,7 @@ namespace MeltaNex.Components
             if (PresetNumber != 0)
             {
                 List<BaseMessage> Msg = new List<BaseMessage>();
-                Msg.Add(BuildSetMessage((PresetNumber - 1)));
+                Msg.Add(BuildSetMessage(PresetNumber - 1));
                 Enqueue(Msg);
             }
         }
@@ -52,9 +52,9 @@ namespace MeltaNex.Components
         private BaseMessage BuildSetMessage(int Value)
         {
             PresetMessage Msg = new PresetMessage();
-            Msg.VirtualDevice = 3;
-            Msg.Command = (byte)140;
-            Msg.Data = (int)Value;
+            Msg.VirtualDevice = ProtocolUtil.AUDIO_VD;
+            Msg.Command = ProtocolUtil.DI_PARAM_PRESET_RECALL;
+            Msg.Data = Value;
             return Msg;
         }
         #endregion

@@ -68,7 +68,7 @@ namespace MeltaNex.Components
 
         private BaseMessage BuildSetMessage(ushort Value)
         {
-            BaseMessage msg = new Int32Message
+            return new Int32Message
             {
                 VirtualDevice = ProtocolUtil.AUDIO_VD,
                 Command = mySetCommand,
@@ -76,12 +76,11 @@ namespace MeltaNex.Components
                 ObjectID = myObjectID,
                 StateVar = myStateVariable,
             };
-            return msg;
         }
 
         private BaseMessage BuildGetMessage()
         {
-            BaseMessage msg = new Int32Message
+            return new Int32Message
             {
                 VirtualDevice = ProtocolUtil.AUDIO_VD,
                 Command = myGetCommand,
@@ -89,7 +88,6 @@ namespace MeltaNex.Components
                 ObjectID = myObjectID,
                 StateVar = myStateVariable,
             };
-            return msg;
         }
 
         private void UpdateFeedback(UInt16 Value)

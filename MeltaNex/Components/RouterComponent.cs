@@ -90,7 +90,7 @@ namespace MeltaNex.Components
 
         private BaseMessage BuildSetMessage(ushort Value)
         {
-            BaseMessage msg = new Int32Message
+            return new Int32Message
             {
                 VirtualDevice = ProtocolUtil.AUDIO_VD,
                 Command = mySetCommand,
@@ -98,12 +98,11 @@ namespace MeltaNex.Components
                 ObjectID = myObjectID,
                 StateVar = myStateVariable,
             };
-            return msg;
         }
 
         private BaseMessage BuildGetMessage()
         {
-            BaseMessage msg = new Int32Message
+            return new Int32Message
             {
                 VirtualDevice = ProtocolUtil.AUDIO_VD,
                 Command = myGetCommand,
@@ -111,7 +110,6 @@ namespace MeltaNex.Components
                 ObjectID = myObjectID,
                 StateVar = myStateVariable,
             };
-            return msg;
         }
 
         private void UpdateFeedback(UInt16 Value)
@@ -171,8 +169,7 @@ namespace MeltaNex.Components
 
         public override bool IsInitialized()
         {
-            int? temp = myCurrentValue;
-            return !(temp == null);
+            return myCurrentValue != null;
         }
 
         /// <summary>

@@ -27,8 +27,8 @@ namespace MeltaNex.Components
         private StateObject myStateObject = null;
         private uint myObjectID = 0;
         private ushort myStateVariable = 0;
-        private byte myGetCommand = (byte)137;
-        private byte mySetCommand = (byte)136;
+        private byte myGetCommand = ProtocolUtil.DI_SUBSCRIBESV;
+        private byte mySetCommand = ProtocolUtil.DI_SETSV;
 
         /// <summary>
         /// Null means the state is unknown, either not yet read or cleared by Reinitialize.
@@ -78,7 +78,7 @@ namespace MeltaNex.Components
         private BaseMessage BuildSetMessage(bool state)
         {
             BooleanMessage Msg = new BooleanMessage();
-            Msg.VirtualDevice = 3;
+            Msg.VirtualDevice = ProtocolUtil.AUDIO_VD;
             Msg.Command = mySetCommand;
             Msg.Data = state;
             Msg.ObjectID = myObjectID;
@@ -92,7 +92,7 @@ namespace MeltaNex.Components
         private BaseMessage BuildGetMessage()
         {
             Int32Message Msg = new Int32Message();
-            Msg.VirtualDevice = 3;
+            Msg.VirtualDevice = ProtocolUtil.AUDIO_VD;
             Msg.Command = myGetCommand;
             Msg.Data = 0;
             Msg.ObjectID = myObjectID;
@@ -173,7 +173,7 @@ namespace MeltaNex.Components
             {
                 // Subscriptions are shared, so only messages matching this device, object and
                 // state variable are accepted.
-                if (msg.VirtualDevice == 3 && myObjectID == msg.ObjectID && msg.StateVar == myStateVariable)
+                if (msg.VirtualDevice == ProtocolUtil.AUDIO_VD && myObjectID == msg.ObjectID && msg.StateVar == myStateVariable)
                 {
                     myCurrentValue = (((Int32Message)msg).Data == ON_STATE);
                     UpdateFeedback(myCurrentValue.Value);

@@ -74,20 +74,20 @@ namespace MeltaNex.Model
                             switch (LSB)
                             {
                                 case 10:
-                                    number.Push((byte)0x23);
+                                    number.Push(0x23);
                                     break;
                                 case 11:
-                                    number.Push((byte)0x2A);
+                                    number.Push(0x2A);
                                     break;
                                 case 12:
-                                    number.Push((byte)0x2C);
+                                    number.Push(0x2C);
                                     break;
                                 case 13:
-                                    number.Push((byte)0x2B);
+                                    number.Push(0x2B);
                                     break;
                                 default:
                                     LSB = (byte)(LSB | 0x30);
-                                    number.Push((byte)LSB);
+                                    number.Push(LSB);
                                     break;
                             }
                         }
@@ -96,20 +96,20 @@ namespace MeltaNex.Model
                             switch (MSB)
                             {
                                 case 10:
-                                    number.Push((byte)0x23);
+                                    number.Push(0x23);
                                     break;
                                 case 11:
-                                    number.Push((byte)0x2A);
+                                    number.Push(0x2A);
                                     break;
                                 case 12:
-                                    number.Push((byte)0x2C);
+                                    number.Push(0x2C);
                                     break;
                                 case 13:
-                                    number.Push((byte)0x2B);
+                                    number.Push(0x2B);
                                     break;
                                 default:
                                     MSB = (byte)(MSB | 0x30);
-                                    number.Push((byte)MSB);
+                                    number.Push(MSB);
                                     break;
                             }
                         }
@@ -130,13 +130,13 @@ namespace MeltaNex.Model
         /// </summary>
         public AnalogSpeeddial(ushort Index, uint SVBase)
         {
-            Register1SV = (ushort)((Index) * SVBase + 200);
-            Register2SV = (ushort)((Index) * SVBase + 201);
-            Register3SV = (ushort)((Index) * SVBase + 202);
-            Register4SV = (ushort)((Index) * SVBase + 203);
+            Register1SV = (ushort)(Index * SVBase + 200);
+            Register2SV = (ushort)(Index * SVBase + 201);
+            Register3SV = (ushort)(Index * SVBase + 202);
+            Register4SV = (ushort)(Index * SVBase + 203);
 
-            StoreSV = (ushort)((Index) * SVBase + 204);
-            RecallSV = (ushort)((Index) * SVBase + 205);
+            StoreSV = (ushort)(Index * SVBase + 204);
+            RecallSV = (ushort)(Index * SVBase + 205);
 
             ID = (ushort)(Index + 1);
         }

@@ -17,7 +17,7 @@ namespace MeltaNex.Model
 		static MeterObjectDB()
 		{
 			MeterList = new List<MeterObject>();
-			InitGUID();
+			InitMeterList();
 		}
 		#endregion
 	
@@ -29,33 +29,28 @@ namespace MeltaNex.Model
 		#endregion
 		
 		#region Initializers
-		private static void InitGUID()
+		private static void InitMeterList()
 		{
             #region All Audio
             // All entries here use the percentage converter with the range 100 to 0. The fixed
             // creators ignore A_Value, while the calculated ones step 0x14 per A_Value.
-            MeterObject meterObject = new MeterObject(1, new PercentageConverter(), new FixedSVCreator(0x0000), 100, 0);
-            MeterList.Add(meterObject);
+            MeterList.Add(new MeterObject(1, new PercentageConverter(), new FixedSVCreator(0x0000), 100, 0));
 			#endregion
 			
 			#region All Audio Lo Cut
-			meterObject = new MeterObject(2, new PercentageConverter(), new FixedSVCreator(0x008E), 100, 0);
-            MeterList.Add(meterObject);
+			MeterList.Add(new MeterObject(2, new PercentageConverter(), new FixedSVCreator(0x008E), 100, 0));
 			#endregion
 			
 			#region All Audio Lo Cut
-			meterObject = new MeterObject(3, new PercentageConverter(), new FixedSVCreator(0x0091), 100, 0);
-            MeterList.Add(meterObject);
+			MeterList.Add(new MeterObject(3, new PercentageConverter(), new FixedSVCreator(0x0091), 100, 0));
 			#endregion
 			
 			#region All Audio Bass
-			meterObject = new MeterObject(4, new PercentageConverter(), new CalculatedSVCreator(0x0002, 0x14), 100, 0);
-            MeterList.Add(meterObject);
+			MeterList.Add(new MeterObject(4, new PercentageConverter(), new CalculatedSVCreator(0x0002, 0x14), 100, 0));
 			#endregion
 			
 			#region All Audio Treble
-			meterObject = new MeterObject(5, new PercentageConverter(), new CalculatedSVCreator(0x0006, 0x14), 100, 0);
-            MeterList.Add(meterObject);
+			MeterList.Add(new MeterObject(5, new PercentageConverter(), new CalculatedSVCreator(0x0006, 0x14), 100, 0));
 			#endregion
 		}
 		#endregion

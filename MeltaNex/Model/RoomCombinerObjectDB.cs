@@ -10,13 +10,13 @@ namespace MeltaNex.Model
 	public class RoomCombinerObjectDB
 	{
 		#region Member Variables
-		private static List<RoomCombinerObject> RouterList;
+		private static List<RoomCombinerObject> RoomCombinerList;
 		#endregion
 
 		#region Constructor
 		static RoomCombinerObjectDB()
 		{
-			RouterList = new List<RoomCombinerObject>();
+			RoomCombinerList = new List<RoomCombinerObject>();
 			InitExpVol();
 		}
 		#endregion
@@ -24,7 +24,7 @@ namespace MeltaNex.Model
 		#region DB Functions
 		public static RoomCombinerObject Get(ushort ControlType)
 		{
-			return RouterList.Find(x => x.ControlType == ControlType);
+			return RoomCombinerList.Find(x => x.ControlType == ControlType);
 		}		
 		#endregion
 		
@@ -34,12 +34,10 @@ namespace MeltaNex.Model
 			#region Expansion Volume Object
 			// Type 1 spaces the state variables 0x32 apart starting at 0xFA. Type 2 always uses
 			// 0x59.
-			RoomCombinerObject roomCombinerObject = new RoomCombinerObject(1, new CalculatedSVCreator(0xFA, 0x32));
-			RouterList.Add(roomCombinerObject);
+			RoomCombinerList.Add(new RoomCombinerObject(1, new CalculatedSVCreator(0xFA, 0x32)));
 			#endregion
 			
-			roomCombinerObject = new RoomCombinerObject(2, new FixedSVCreator(0x59));
-			RouterList.Add(roomCombinerObject);
+			RoomCombinerList.Add(new RoomCombinerObject(2, new FixedSVCreator(0x59)));
 		}
 		#endregion
 	}

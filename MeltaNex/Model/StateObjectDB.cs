@@ -19,36 +19,35 @@ namespace MeltaNex.Model
             // matches.
             StateList = new List<StateObject>();
 
-            StateObject o = null;
             // Calculated entries take two constructor numbers, fixed entries one; how they combine
             // with the A and B values is up to the creator classes.
-            o = new StateObject((ushort)1    , new CalculatedSVCreator(2000,    1)); StateList.Add(o);
-            o = new StateObject((ushort)2    , new CalculatedSVCreator(   7,  100)); StateList.Add(o);
-            o = new StateObject((ushort)3    , new CalculatedSVCreator(   8,  100)); StateList.Add(o);
-            o = new StateObject((ushort)4    , new CalculatedSVCreator(   1,  100)); StateList.Add(o);
-            o = new StateObject((ushort)5    , new CalculatedSVCreator(   4,  100)); StateList.Add(o);
-            o = new StateObject((ushort)6    , new CalculatedSVCreator(  40,  100)); StateList.Add(o);
-            o = new StateObject((ushort)7    , new FixedSVCreator(                20001)); StateList.Add(o);
-            o = new StateObject((ushort)8    , new FixedSVCreator(                20003)); StateList.Add(o);
-            o = new StateObject((ushort)9    , new FixedSVCreator(                    1)); StateList.Add(o);
-            o = new StateObject((ushort)10   , new CalculatedSVCreator(  32,    1)); StateList.Add(o);
+            StateList.Add(new StateObject(1    , new CalculatedSVCreator(2000,    1)));
+            StateList.Add(new StateObject(2    , new CalculatedSVCreator(   7,  100)));
+            StateList.Add(new StateObject(3    , new CalculatedSVCreator(   8,  100)));
+            StateList.Add(new StateObject(4    , new CalculatedSVCreator(   1,  100)));
+            StateList.Add(new StateObject(5    , new CalculatedSVCreator(   4,  100)));
+            StateList.Add(new StateObject(6    , new CalculatedSVCreator(  40,  100)));
+            StateList.Add(new StateObject(7    , new FixedSVCreator(                20001)));
+            StateList.Add(new StateObject(8    , new FixedSVCreator(                20003)));
+            StateList.Add(new StateObject(9    , new FixedSVCreator(                    1)));
+            StateList.Add(new StateObject(10   , new CalculatedSVCreator(  32,    1)));
             #region SPEEDDIAL
             // Types 11 to 13 serve the speed-dial entries.
-            o = new StateObject((ushort)11   , new FixedSVCreator(                   96)); StateList.Add(o);
-            o = new StateObject((ushort)12   , new CalculatedSVCreator(   0,  128)); StateList.Add(o);
-            o = new StateObject((ushort)13   , new CalculatedSVCreator(   0,  128)); StateList.Add(o);
+            StateList.Add(new StateObject(11   , new FixedSVCreator(                   96)));
+            StateList.Add(new StateObject(12   , new CalculatedSVCreator(   0,  128)));
+            StateList.Add(new StateObject(13   , new CalculatedSVCreator(   0,  128)));
             #endregion
-            o = new StateObject((ushort)14   , new CalculatedSVCreator( 256,   50)); StateList.Add(o);
-            o = new StateObject((ushort)15   , new CalculatedSVCreator( 258,   50)); StateList.Add(o);
-            o = new StateObject((ushort)16   , new CalculatedSVCreator( 254,   50)); StateList.Add(o);
-            o = new StateObject((ushort)17   , new CalculatedSVCreator(   0,    1)); StateList.Add(o);
+            StateList.Add(new StateObject(14   , new CalculatedSVCreator( 256,   50)));
+            StateList.Add(new StateObject(15   , new CalculatedSVCreator( 258,   50)));
+            StateList.Add(new StateObject(16   , new CalculatedSVCreator( 254,   50)));
+            StateList.Add(new StateObject(17   , new CalculatedSVCreator(   0,    1)));
             #region ENHANCED_SPEEDDIAL
             // Types 18 and 19 serve the enhanced speed-dial entries.
-            o = new StateObject((ushort)18   , new FixedSVCreator(                  140)); StateList.Add(o);
-            o = new StateObject((ushort)19   , new FixedSVCreator(                  143)); StateList.Add(o);
+            StateList.Add(new StateObject(18   , new FixedSVCreator(                  140)));
+            StateList.Add(new StateObject(19   , new FixedSVCreator(                  143)));
             #endregion
-            o = new StateObject((ushort)20   , new CalculatedSVCreator(   0,   20)); StateList.Add(o);
-            o = new StateObject((ushort)21   , new CalculatedSVCreator(   4,   20)); StateList.Add(o);
+            StateList.Add(new StateObject(20   , new CalculatedSVCreator(   0,   20)));
+            StateList.Add(new StateObject(21   , new CalculatedSVCreator(   4,   20)));
         }
 
         /// <summary>

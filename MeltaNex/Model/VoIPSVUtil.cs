@@ -18,89 +18,50 @@ namespace MeltaNex.Model
 		static VoIPSVUtil()
 		{
 			keyList = new List<VoIPSVKey>();
-			VoIPSVKey key = null;
 
 			// --- Line 1 ---
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_0, 370, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_1, 371, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_2, 372, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_3, 373, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_4, 374, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_5, 375, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_6, 376, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_7, 377, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_8, 378, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_9, 379, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Pound, 380, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Star, 381, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Comma, 382, 1);
-			keyList.Add(key);
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_0, 370, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_1, 371, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_2, 372, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_3, 373, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_4, 374, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_5, 375, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_6, 376, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_7, 377, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_8, 378, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_9, 379, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Pound, 380, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Star, 381, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Comma, 382, 1));
 			// Reject, PickupHangUp and Hold pass false for DoRelease, the flag the other keys
 			// leave at true.
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Reject, 383, 1, false);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Clear, 384, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Delete, 385, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_PickupHangUp, 386, 1, false);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Redial, 387, 1);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Hold, 388, 1, false);
-			keyList.Add(key);
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Reject, 383, 1, false));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Clear, 384, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Delete, 385, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_PickupHangUp, 386, 1, false));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Redial, 387, 1));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Hold, 388, 1, false));
 
 			// --- Line 2 ---
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_0, 470, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_1, 471, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_2, 472, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_3, 473, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_4, 474, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_5, 475, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_6, 476, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_7, 477, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_8, 478, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_9, 479, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Pound, 480, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Star, 481, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Comma, 482, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Reject, 483, 2, false);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Clear, 484, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Delete, 485, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_PickupHangUp, 486, 2, false);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Redial, 487, 2);
-			keyList.Add(key);
-			key = new VoIPSVKey(VoIPKeypadKeys.Key_Hold, 488, 2, false);
-			keyList.Add(key);
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_0, 470, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_1, 471, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_2, 472, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_3, 473, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_4, 474, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_5, 475, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_6, 476, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_7, 477, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_8, 478, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_9, 479, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Pound, 480, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Star, 481, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Comma, 482, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Reject, 483, 2, false));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Clear, 484, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Delete, 485, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_PickupHangUp, 486, 2, false));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Redial, 487, 2));
+			keyList.Add(new VoIPSVKey(VoIPKeypadKeys.Key_Hold, 488, 2, false));
 		}
 
 		/// <summary>
