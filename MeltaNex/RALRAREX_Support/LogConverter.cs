@@ -18,12 +18,7 @@ namespace MeltaNex.RALRAREX_Support
             }
             else
             {
-                double val = (Value / 10.0);
-                double tempAbs = Math.Abs(val);
-                double temp1 = -Math.Log10(tempAbs);
-                double temp2 = (temp1 * 200000.0);
-                double temp3 = (temp2 - 100000.0);
-                return (int)Math.Round(temp3);
+                return (int)Math.Round(-Math.Log10(Math.Abs(Value / 10.0)) * 200000.0 - 100000.0);
             }
         }
 
@@ -40,11 +35,8 @@ namespace MeltaNex.RALRAREX_Support
             else
             {
 
-                long temp = Math.Abs(Value + 100000);
-                double temp1 = (temp / 200000.0);
-                double temp2 = (Math.Pow((10), temp1));
-                double temp3 = (-10.0 * temp2);
-                return (int)Math.Round(temp3);
+                long distance = Math.Abs(Value + 100000);
+                return (int)Math.Round(-10.0 * Math.Pow(10, distance / 200000.0));
             }
         }
 

@@ -72,7 +72,7 @@ namespace MeltaNex.RALRAREX_Support
         {
             List<byte> msg = new List<byte>();
 
-            bool flag = false;
+            bool escaped = false;
 
             foreach (byte b in buffer)
             {
@@ -82,19 +82,19 @@ namespace MeltaNex.RALRAREX_Support
                     case ETX:
                     case ACK:
                     case NACK:
-                        flag = false;
+                        escaped = false;
                         break;
 
                     case ESC:
-                        flag = true;
+                        escaped = true;
                         break;
 
                     default:
                         byte val = b;
-                        if (flag && ((b & OFFSET) == OFFSET))
+                        if (escaped && ((b & OFFSET) == OFFSET))
                             val = (byte)(b ^ OFFSET);
                         msg.Add(val);
-                        flag = false;
+                        escaped = false;
                         break;
                 }
 
@@ -131,14 +131,9 @@ namespace MeltaNex.RALRAREX_Support
             //add start tag
             buffer.Add(STX);
 
-            //checksum
-            byte[] temp = CalculateChecksum(body);
-
-            //extremely important
+            //checksum, then, extremely important,
             //escape all protocol characters after checksum
-            byte[] temp2 = EscapeMsg(temp);
-
-            buffer.AddRange(temp2);
+            buffer.AddRange(EscapeMsg(CalculateChecksum(body)));
 
             //add ending tag
             buffer.Add(ETX);
@@ -161,7 +156,7 @@ namespace MeltaNex.RALRAREX_Support
             //remove unneccessary bytes
             while (buffer.Count > byteCount)
             {
-                buffer.RemoveAt((buffer.Count - 1));
+                buffer.RemoveAt(buffer.Count - 1);
             }
 
             byte[] itemBytes = buffer.ToArray();
@@ -197,8 +192,7 @@ namespace MeltaNex.RALRAREX_Support
 
             if (Msg is Int32Message)
             {
-                Int32Message message = (Int32Message)Msg;
-                buffer.AddRange(GetBytes(message.Data, 32));
+                buffer.AddRange(GetBytes(((Int32Message)Msg).Data, 32));
             }
             else if (Msg is BooleanMessage)
             {
@@ -286,7 +280,7 @@ namespace MeltaNex.RALRAREX_Support
         /// </summary>
         public static BaseMessage Heartbeat(ushort nodeAddress)
         {
-            BaseMessage msg = new Int32Message
+            return new Int32Message
             {
                 Command = DI_SUBSCRIBESV,
                 Node = nodeAddress,
@@ -295,7 +289,6 @@ namespace MeltaNex.RALRAREX_Support
                 StateVar = 2002,
                 Data = 0
             };
-            return msg;
         }
 
         /// <summary>
