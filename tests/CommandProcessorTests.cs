@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Module 002, the connection: each test has a device and a site of its own.
+    /// The command processor module, the connection: each test has a device and a site of its own.
     /// </summary>
     public class CommandProcessorTests
     {

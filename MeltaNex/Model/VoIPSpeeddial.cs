@@ -75,12 +75,12 @@ namespace MeltaNex.Model
         /// </summary>
         public Boolean Parse(BaseMessage msg)
         {
-            bool x = false;
+            bool handled = false;
             if(msg is StringMessage)
             {
                 if (HaveSV(msg.StateVar))
                 {
-                    x = true;
+                    handled = true;
                     if (NameSV == msg.StateVar)
                     {
                         Name = ((StringMessage)msg).Data;
@@ -91,7 +91,7 @@ namespace MeltaNex.Model
                     }
                 }
             }
-            return x;
+            return handled;
         }
 
         public void Reinitialize()

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Text;
 using CCI_Library;
 
 namespace MeltaNex.RALRAREX_Support
