@@ -63,7 +63,7 @@ namespace Crestron.Simpl.Header
                 sw.WriteLine("namespace {0};", moduleNamespace.Name);
                 
                 if (GenerateAPI)
-                    sw.WriteLine(String.Format("{0}", "{"));
+                    sw.WriteLine("{");
 
                 // classdeclarations is stuff SIMPL normally doesn't like, so we 
                 // don't write it for .API files
@@ -78,7 +78,7 @@ namespace Crestron.Simpl.Header
                 WriteModuleClasses(sw, crestronSharpModule, moduleNamespace, moduleNamespace.ModuleClasses);
 
                 if (GenerateAPI)
-                    sw.WriteLine(String.Format("{0}", "}"));
+                    sw.WriteLine("}");
                 sw.WriteLine();
             }
             catch (Exception)
@@ -237,7 +237,7 @@ namespace Crestron.Simpl.Header
                                 // For example " BYREF STRING name " with brackets appended for
                                 // array types.
                                 sbParameters.Append(String.Format(" {0}{1} {2}{3} ", 
-                                    ((byRef == true) ? "BYREF " : ""), 
+                                    (byRef ? "BYREF " : ""), 
                                     Parameter, 
                                     paramName, 
                                     ModuleVariable.ReformatArrayBrackets(pi.ParameterType.FullName)));
@@ -507,7 +507,7 @@ namespace Crestron.Simpl.Header
                 if (moduleVariable.MethodInfo != null)
                 {
                     // this is critical to avoid duplicates
-                    if (moduleClass.DelegatePrototypes.Contains(moduleVariable.DatatypeName.ToString()))
+                    if (moduleClass.DelegatePrototypes.Contains(moduleVariable.DatatypeName))
                         return true;
 
                     moduleClass.DelegatePrototypes.Add(moduleVariable.DatatypeName);

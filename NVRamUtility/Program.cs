@@ -30,7 +30,7 @@ namespace NVRamUtility
                 }
 
                 // Load DLL From File And Get Constructor:
-                Assembly a = System.Reflection.Assembly.LoadFrom(args[0]);
+                Assembly a = Assembly.LoadFrom(args[0]);
                 SplusObject obj = null;
                 Module[] moduleList = a.GetModules();
                 // Only the first module of the assembly is searched for logic classes.
@@ -47,7 +47,7 @@ namespace NVRamUtility
                 {
                     Type[] interfaces = _class.GetInterfaces();
 
-                    if (interfaces.Contains(typeof(Crestron.Logos.SplusObjects.ISplusObject)))
+                    if (interfaces.Contains(typeof(ISplusObject)))
                     {
                         Type[] constArgs = { typeof(string), typeof(string), typeof(CrestronStringEncoding) };
                         object[] constArgObjects = { "TempInstance", "TempReference", encoding };
@@ -57,8 +57,7 @@ namespace NVRamUtility
 
                         if(constructor !=null)
                         {
-                            object instance = constructor.Invoke(constArgObjects);
-                            obj = (SplusObject)instance;
+                            obj = (SplusObject)constructor.Invoke(constArgObjects);
                             // Set Function To Dummy Function To Prevent Exception, There Is No Hardware On Server:
                             obj.SendLogicQuery = new SendLogicQueryFunction(SendQueryToLogic);
                             // Do NOT remove the following!!! It does something!
