@@ -151,7 +151,7 @@ namespace MeltaNex
                     
                     if (client == null)
                     {
-                        client = new TCPClient(IPAddress, (int) port, BUFFERSIZE);          
+                        client = new TCPClient(IPAddress, port, BUFFERSIZE);          
                         
                         //Set Local Socket Change Events
                         client.SocketStatusChange += new TCPClientSocketStatusChangeEventHandler(client_SocketStatusChange); 
@@ -423,17 +423,17 @@ namespace MeltaNex
         /// </summary>
         public void SendMessage(object message)
         {
-            if (message is MessageBundle)
+            if (message is MessageBundle bundle)
             {
-                myLastSentMessage = (MessageBundle) message;
+                myLastSentMessage = bundle;
                 byte[] sendData;
                             
-                foreach (BaseMessage msg in ((MessageBundle) message).package)
+                foreach (BaseMessage msg in bundle.package)
                 {
                     if (ProtocolUtil.RequiresNodeAddress(msg)) msg.Node = myNodeAddress;
                     sendData = ProtocolUtil.CreateMessage(msg);
                     
-                    Debug(String.Format("RALRAREXComm.SendMessage[ ID: {3}, Node: 0x{0:x4}, Sender: {1}, Message: {2} ]", myNodeAddress, ((MessageBundle) message).sender, StringUtil.toHexString(sendData, sendData.Length), myCommandProcessorID));
+                    Debug(String.Format("RALRAREXComm.SendMessage[ ID: {3}, Node: 0x{0:x4}, Sender: {1}, Message: {2} ]", myNodeAddress, bundle.sender, StringUtil.toHexString(sendData, sendData.Length), myCommandProcessorID));
                     
                     if (IsRS232) SendRS232Data(sendData, sendData.Length);
                     else client.SendData(sendData, sendData.Length);
@@ -442,7 +442,7 @@ namespace MeltaNex
                     // this the queue would wait for the response timeout. The bundle is read from
                     // the argument: a reply on another thread may already have cleared
                     // myLastSentMessage.
-                    if (((MessageBundle) message).package.Count == 1 && !ProtocolUtil.ExpectResponse(msg)) myCommManager.GoodResponse();
+                    if (bundle.package.Count == 1 && !ProtocolUtil.ExpectResponse(msg)) myCommManager.GoodResponse();
                 }
             }
         }
